@@ -125,7 +125,9 @@ public static class Program {
 		Touch ("OnTriggerEnter", GameObject.Find ("Checkpoint"), plane.gameObject);
 		Touch ("OnTriggerEnter", GameObject.Find ("FinalCheckpoint"), plane.gameObject);
 		LevelCompleted completed = GameObject.Find ("LevelCompletedPanel").GetComponent<LevelCompleted> ();
-		Console.WriteLine ("Level completed: " + completed.rewardText.text + ", " + completed.levelImage.sprite.name);
+		Console.WriteLine ("Level completed: " + completed.rewardText.text + ", " + completed.levelImage.sprite.name
+			+ ", music playing " + GameObject.Find ("MusicManager").GetComponent<AudioSource> ().isPlaying);
+		completed.moreAppsClicked ();
 		completed.nextMissionClicked ();
 		Console.WriteLine ("Next mission: levelSelected " + PlayerPrefs.GetInt ("levelSelected") + ", level loaded " + Application.loadedLevel);
 
@@ -137,13 +139,21 @@ public static class Program {
 		LevelFailed failed = GameObject.Find ("LevelFailedPanel").GetComponent<LevelFailed> ();
 		Console.WriteLine ("Crash: explosion shown " + (bool)GameObject.Find ("Explosion") + ", plane shown " + plane.gameObject.activeSelf);
 		Console.WriteLine ("Level failed: " + failed.levelNumber.text + ", " + failed.levelImage.sprite.name);
+		failed.moreAppsClicked ();
+		failed.mainMenuClicked ();
+		Console.WriteLine ("Main menu: level loaded " + Application.loadedLevel);
 		failed.replayClicked ();
 		Console.WriteLine ("Replay: level loaded " + Application.loadedLevel);
 
 		GameObject car = CarLevel ();
 		Touch ("OnTriggerEnter", GameObject.Find ("Checkpoint"), car);
 		Touch ("OnTriggerEnter", GameObject.Find ("FinalCheckpoint"), car);
-		Console.WriteLine ("Car level completed: " + GameObject.Find ("LevelCompletedPanel").GetComponent<LevelCompleted> ().rewardText.text);
+		completed = GameObject.Find ("LevelCompletedPanel").GetComponent<LevelCompleted> ();
+		Console.WriteLine ("Car level completed: " + completed.rewardText.text);
+		completed.replayClicked ();
+		Console.WriteLine ("Replay: level loaded " + Application.loadedLevel);
+		completed.mainMenuClicked ();
+		Console.WriteLine ("Main menu: level loaded " + Application.loadedLevel);
 
 		CustomJoyStickInputManager input = Tanks ();
 		input.tankSelected = 1;
@@ -153,6 +163,11 @@ public static class Program {
 		Input.touchCount = 0;
 		input.gameObject.SendMessage ("Update");
 		Console.WriteLine ("No finger: tank " + tank.horValue + "/" + tank.verValue + ", camera " + camera.horValue + "/" + camera.verValue);
+		foreach (Action release in new Action[] { input.aimJoystickReleased, input.moveJoystickReleased }) {
+			tank.horValue = tank.verValue = camera.horValue = camera.verValue = 0.8f;
+			release ();
+			Console.WriteLine (release.Method.Name + ": tank " + tank.horValue + "/" + tank.verValue + ", camera " + camera.horValue + "/" + camera.verValue);
+		}
 		input.fireButtonClicked ();
 	}
 }
