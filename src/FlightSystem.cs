@@ -176,8 +176,8 @@ public class FlightSystem : MonoBehaviour {
 			runwayCollisionBoolean = true;
 		}
 
-		// Once the runway has been touched, terrain contact no longer counts as a crash. Nothing
-		// here resets this flag.
+		// While the plane is on the runway, terrain contact does not count as a crash. Leaving the
+		// runway resets this flag.
 		if (runwayCollisionBoolean == false) {
 			if (!onGround && landingGearBoolean && col.gameObject.name == "Terrain") {
 				StartCoroutine (GameObject.Find ("ScriptManager").GetComponent<GameLogic> ().LoseGame ());
@@ -194,6 +194,7 @@ public class FlightSystem : MonoBehaviour {
 			// Leaving the runway marks the plane airborne. Nothing here sets onGround back to
 			// true.
 			onGround = false;
+			runwayCollisionBoolean = false;
 		}
 	}
 

@@ -132,11 +132,12 @@ public class JobTests {
 	public void CrashRules (string contact, bool airborne, bool gearUp, bool runwayTouched, string hit, bool crash) {
 		MainMenu ();
 		FlightSystem plane = AirlinerLevel ();
-		if (runwayTouched) {
-			Touch ("OnCollisionEnter", plane.gameObject, GameObject.Find ("Runway"));
-		}
+		Touch ("OnCollisionEnter", plane.gameObject, GameObject.Find ("Runway"));
 		if (airborne) {
 			Touch ("OnCollisionExit", plane.gameObject, GameObject.Find ("Runway"));
+		}
+		if (runwayTouched) {
+			Touch ("OnCollisionEnter", plane.gameObject, GameObject.Find ("Runway"));
 		}
 		if (gearUp) {
 			plane.LandingGearButtonPressed ();
