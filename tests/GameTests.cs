@@ -7,10 +7,10 @@ using static Program;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-public class JobTests {
+public class GameTests {
 
 	// Each test starts from a clean state: saved settings cleared, every object destroyed.
-	public JobTests () {
+	public GameTests () {
 		PlayerPrefs.DeleteAll ();
 		foreach (GameObject g in UnityEngine.Object.FindObjectsOfType<GameObject> ()) {
 			UnityEngine.Object.DestroyImmediate (g);
